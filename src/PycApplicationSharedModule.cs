@@ -11,6 +11,7 @@ namespace Peltafen.Compliance.Pyc.Application.Shared
     {
         public override void Initialize()
         {
+            IocManager.RegisterAssemblyByConvention(typeof(PycApplicationSharedModule).Assembly);
         }
     }
 }

@@ -1,0 +1,11 @@
+// Stand-in for the user store of the sign-in layer, which is not part of this module.
+using Abp.Domain.Entities;
+
+namespace Peltafen.Compliance.Authorization.Users
+{
+    public class User : Entity<long>, IMayHaveTenant
+    {
+        public int? TenantId { get; set; }
+        public string UserName { get; set; }
+    }
+}
