@@ -17,7 +17,7 @@ await pyc.CreateOrUpdatePycGroup(new() { Name = "Ethics" });
 await pyc.CreateOrUpdatePycChapter(new() { PycGroupId = 1, Name = "Gifts", ChapterPermissions = [new() { UserId = 1 }] });
 await pyc.PublishGroup(1);
 var chapter = (await pyc.GetPycGroupForRead(new(1))).Chapters.Single();
-Console.WriteLine($"ana: {chapter.StatusNameTranslated}");
+Console.WriteLine(chapter.StatusNameTranslated);
 await pyc.SaveAssessment([new() { QuestionId = 1, AnswerId = 2 }], chapter.UserPublishedChapterRelationship.Single().Id);
 var group = (await pyc.GetPycGroupsForAdmin()).Items.Single();
 Console.WriteLine($"Read by {group.UsersWhoConfirmedReading} of {group.TotalTenantUsers} users");

@@ -9,7 +9,6 @@ using Peltafen.Compliance.Documents;
 using System.Linq.Dynamic.Core;
 using Abp.Domain.Repositories;
 using Abp.Linq.Extensions;
-using Abp.Timing;
 using Peltafen.Compliance.Authorization.Users;
 
 namespace Peltafen.Compliance.Pyc.Application.Shared
@@ -85,7 +84,7 @@ namespace Peltafen.Compliance.Pyc.Application.Shared
                 group.ChaptersPendingToPublish = group.Chapters.Count(c => c.ActualDocumentDefinition.Id != c.PublishedDocumentDefinition?.Id);
                 group.ChaptersPendingToValidate = group.Chapters.Count(c => c.UserPublishedChapterRelationship.Any(l => l.DocumentStatus == DocumentStatus.PendingToRead));
                 group.TotalTenantUsers = UserRepository.Count(u => u.TenantId == AbpSession.TenantId);
-                group.UsersWhoConfirmedReading = group.Chapters.SelectMany(c => c.UserPublishedChapterRelationship).Where(l => l.DocumentStatus == DocumentStatus.Read).Select(l => l.UserId).Distinct().Count();
+                group.UsersWhoConfirmedReading = group.Chapters.SelectMany(c => c.UserPublishedChapterRelationship).Where(l => l.DocumentStatus == DocumentStatus.Read).DistinctBy(l => l.UserId).Count();
             }
             return groups;
         }
@@ -167,13 +166,13 @@ namespace Peltafen.Compliance.Pyc.Application.Shared
             if (chapter.PublishedDocumentDefinitionId == chapter.ActualDocumentDefinitionId)
                 return;
             chapter.PublishedDocumentDefinitionId = chapter.ActualDocumentDefinitionId;
-            PycGroupRepository.Get(chapter.PycGroupId).LastPublishedDate = Clock.Now;
+            PycGroupRepository.Get(chapter.PycGroupId).LastPublishedDate = Abp.Timing.Clock.Now;
             foreach (var reader in UserDocumentTypeRepository.GetAllList(p => p.DocumentTypeId == chapter.DocumentTypeId && p.Permission == UserDocumentTypePermission.Read))
                 PycUserChapterRepository.Insert(new() { UserId = reader.UserId, DocumentDefinitionId = chapter.ActualDocumentDefinitionId });
         }
 
         private static Task<PagedResultDto<TDto>> Page<T, TDto>(IQueryable<T> query, IPagedResultRequest input, Func<T, TDto> map) =>
-            Task.FromResult(new PagedResultDto<TDto>(query.Count(), query.PageBy(input).ToList().Select(map).ToList()));
+            Task.FromResult(new PagedResultDto<TDto>(query.Count(), query.PageBy(input).Select(map).ToList()));
 
         private PycGroupDto MapGroup(PycGroup group) => new()
         {

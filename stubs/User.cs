@@ -1,4 +1,4 @@
-// Stand-in for the user store of the sign-in layer, which is not part of this module.
+// Stand-in for the sign-in layer's user store, not part of this module.
 using Abp.Domain.Entities;
 
 namespace Peltafen.Compliance.Authorization.Users

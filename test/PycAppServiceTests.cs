@@ -44,6 +44,8 @@ public class PycAppServiceTests : AbpIntegratedTestBase<PycApplicationSharedModu
     {
         await _pyc.PublishGroup(1);
         Assert.Equal("Pending to read", (await _pyc.GetPycGroupsForRead()).Items.Single().Chapters.Single().StatusNameTranslated);
+        AbpSession.UserId = 3;
+        Assert.Empty((await _pyc.GetPycGroupsForRead()).Items);
     }
 
     [Fact]
