@@ -11,7 +11,7 @@ abp.Initialize();
 var ioc = abp.IocManager;
 foreach (var name in new[] { "ana", "bob" })
     ioc.Resolve<IRepository<User, long>>().Insert(new() { TenantId = 1, UserName = name });
-using var ana = ioc.Resolve<IAbpSession>().Use(1, 1);
+ioc.Resolve<IAbpSession>().Use(1, 1);
 var pyc = ioc.Resolve<IPycAppService>();
 await pyc.CreateOrUpdatePycGroup(new() { Name = "Ethics" });
 await pyc.CreateOrUpdatePycChapter(new() { PycGroupId = 1, Name = "Gifts", ChapterPermissions = [new() { UserId = 1 }] });

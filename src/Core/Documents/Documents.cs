@@ -45,10 +45,8 @@ namespace Peltafen.Compliance.Documents
         public string Lang { get; set; }
     }
 
-    public class UserTestDto
+    public class UserTestDto : UserTest
     {
-        public long QuestionId { get; set; }
-        public long AnswerId { get; set; }
     }
 }
 
