@@ -51,8 +51,9 @@ public class PycAppServiceTests : AbpIntegratedTestBase<PycApplicationSharedModu
     [Fact]
     public async Task New_version_waits_for_publishing()
     {
-        var chapter = await _pyc.NewChapterVersion(new() { PycChapterId = 1, DocumentDefinitionId = 1 });
-        Assert.Equal((2L, 1L), (chapter.ActualDocumentDefinition.Id, chapter.PublishedDocumentDefinition.Id));
+        Assert.Equal(1, (await _pyc.NewChapterVersion(new() { PycChapterId = 1, DocumentDefinitionId = 1 })).PublishedDocumentDefinition.Id);
+        await _pyc.PublishChapter(new(1));
+        Assert.Equal(2, (await _pyc.GetPycGroups()).Items[0].Chapters.Single().PublishedDocumentDefinition.Id);
     }
 
     [Fact]
