@@ -16,7 +16,7 @@ namespace Peltafen.Compliance
         {
             IocManager.Register(typeof(IRepository<,>), typeof(MemoryRepository<,>), DependencyLifeStyle.Transient);
             Configuration.Localization.Sources.Add(new DictionaryBasedLocalizationSource(Consts.LocalizationSourceName,
-                new JsonEmbeddedFileLocalizationDictionaryProvider(typeof(ComplianceCoreSharedModule).Assembly, "Peltafen.Compliance.Pyc.Application.Shared.Core")));
+                new JsonEmbeddedFileLocalizationDictionaryProvider(GetType().Assembly, "Peltafen.Compliance.Pyc.Application.Shared.Core")));
         }
     }
 }
