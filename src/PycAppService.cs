@@ -79,11 +79,12 @@ namespace Peltafen.Compliance.Pyc.Application.Shared
         public async Task<ListResultDto<PycGroupDto>> GetPycGroupsForAdmin()
         {
             var groups = await GetPycGroups();
+            var tenantUsers = UserRepository.Count(u => u.TenantId == AbpSession.TenantId);
             foreach (var group in groups.Items)
             {
                 group.ChaptersPendingToPublish = group.Chapters.Count(c => c.ActualDocumentDefinition.Id != c.PublishedDocumentDefinition?.Id);
                 group.ChaptersPendingToValidate = group.Chapters.Count(c => c.UserPublishedChapterRelationship.Any(l => l.DocumentStatus == DocumentStatus.PendingToRead));
-                group.TotalTenantUsers = UserRepository.Count(u => u.TenantId == AbpSession.TenantId);
+                group.TotalTenantUsers = tenantUsers;
                 group.UsersWhoConfirmedReading = group.Chapters.SelectMany(c => c.UserPublishedChapterRelationship).Where(l => l.DocumentStatus == DocumentStatus.Read).DistinctBy(l => l.UserId).Count();
             }
             return groups;
